@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class DoorPart : MonoBehaviour {
+
+	public string color;
+	public bool enable;
+	public GameObject[] objs;
+
+	void Start () {
+		GetComponent<Renderer>().material = (Resources.Load(color) as Material);
+		if(enable)
+		{
+			for(int i = 0; i < objs.Length; i++)
+			{
+				objs[i].GetComponent<Renderer>().material = (Resources.Load("green_laser") as Material);
+			}
+		}
+	}
+
+	void OnTriggerEnter (Collider col)
+	{
+		if(col.gameObject.name == "Item")
+		{
+			// A matching colour counts toward the shared door total only on parts marked enable.
+			if(color == col.gameObject.GetComponent<Sphere>().curColor)
+			{
+				if(enable)
+				{
+					DoorMain.num++;
+				}
+			}
+			if(color != col.gameObject.GetComponent<Sphere>().curColor)
+			{
+				// A mismatched sphere adds one only when exactly one part is already satisfied.
+				if(DoorMain.num == 1)
+				{
+					DoorMain.num++;
+				}
+            }
+		}
+	}
+
+	void OnTriggerExit (Collider col)
+	{
+		if(col.gameObject.name == "Item")
+		{
+			// Every exiting Item decrements, whether or not its entry counted.
+			DoorMain.num--;
+		}
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
