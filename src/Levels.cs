@@ -268,11 +268,11 @@ public class Levels : MonoBehaviour {
                 GameObject.Find("TimeAction").GetComponent<TimeAction>().StartTimer();
             }
 
-            if (col.gameObject.GetComponent<Sphere>().curColor == "green")
+            if (Application.loadedLevel == 2 && col.gameObject.GetComponent<Sphere>().curColor == "green")
             {
                 GameObject.Find("glass1").GetComponent<Renderer>().material = Resources.Load("red") as Material;
             }
-            if (col.gameObject.GetComponent<Sphere>().curColor == "purple")
+            if (Application.loadedLevel == 2 && col.gameObject.GetComponent<Sphere>().curColor == "purple")
             {
                 GameObject.Find("glass2").GetComponent<Renderer>().material = Resources.Load("red") as Material;
             }

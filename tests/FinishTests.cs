@@ -37,4 +37,105 @@ public class FinishTests : SceneTest
 		Assert.True(Levels.on[0]);
 		Assert.True(effect.isPlaying);
 	}
+
+	[Fact]
+	public void LevelSixFinishRemovesItsItemsAndSlidesTheWall()
+	{
+		Application.loadedLevel = 6;
+		Player();
+		Levels finish = Finish("red");
+		(finish.destroyItems, finish.wall01) = (new[] { Part("block") }, Part("wall01"));
+		Sphere ball = Ball("red");
+		Frames();
+		Send(finish, "OnTriggerEnter", ball);
+		Frames();
+		Assert.True(finish.destroyItems[0] == null);
+		Frames(100);
+		Assert.InRange(finish.wall01.transform.position.x, 3.7f, 3.85f);
+	}
+
+	[Fact]
+	public void LevelEightFiresEachGroupAndItsSpecialOpensTheWall()
+	{
+		Application.loadedLevel = 8;
+		Player();
+		GameObject glass = Part("GlassDetection");
+		Levels special = Finish("blue", 7, 8), general = Finish("blue", 4, 8);
+		(special.specialActivity, special.wall01) = (true, Part("wall01"));
+		ParticleSystem effect = new GameObject("effect").AddComponent<ParticleSystem>();
+		general.massiveEffects = new[] { effect.gameObject };
+		Sphere ball = Ball("blue");
+		Frames();
+		Levels.on[0] = Levels.on[1] = Levels.on[2] = Levels.on[3] = Levels.on[5] = Levels.on[6] = true;
+		Send(special, "OnTriggerEnter", ball);
+		Assert.Equal(("green", false, false), (Mat(glass.transform), special.wall01.active, special.specialActivity));
+		Assert.False(effect.isPlaying);
+		Send(general, "OnTriggerEnter", ball);
+		Assert.True(effect.isPlaying);
+	}
+
+	[Fact]
+	public void LevelTwoSpecialStopsTheTimerAndGlassFollowsTheBall()
+	{
+		Application.loadedLevel = 2;
+		Player();
+		GameObject glass1 = Part("glass1");
+		GameObject timerObject = Part("TimeAction");
+		timerObject.AddComponent<AudioSource>();
+		TimeAction timer = timerObject.AddComponent<TimeAction>();
+		(timer.time, timer.text) = (5, new GameObject("text"));
+		timer.text.AddComponent<TextMesh>();
+		Levels finish = Finish("green");
+		(finish.specialActivity, finish.wall01) = (true, Part("wall01"));
+		Sphere ball = Ball("green");
+		Frames();
+		timer.StartTimer();
+		Send(finish, "OnTriggerEnter", ball);
+		Assert.Equal((false, true, "green"), (TimeAction.action_time, Levels.on[0], Mat(glass1.transform)));
+		Send(finish, "OnTriggerExit", ball);
+		Assert.Equal((true, false, "red"), (TimeAction.action_time, Levels.on[0], Mat(glass1.transform)));
+	}
+
+	[Fact]
+	public void LaserOfTheZonesColourOpensLevelFourteenUntilItLeaves()
+	{
+		Application.loadedLevel = 14;
+		Levels finish = Finish("red");
+		finish.wall01 = Part("wall01");
+		MainLaser laser = Part("MainLaser").AddComponent<MainLaser>();
+		laser.color = "red";
+		Frames();
+		Send(finish, "OnTriggerStay", laser);
+		Assert.Equal((false, true), (finish.wall01.active, Levels.on[0]));
+		Send(finish, "OnTriggerExit", laser);
+		Assert.Equal((true, false), (finish.wall01.active, Levels.on[0]));
+	}
+
+	[Fact]
+	public void LevelFifteenWallFollowsTheLasersSecondColour()
+	{
+		Application.loadedLevel = 15;
+		Levels finish = Finish("blue");
+		finish.wall01 = Part("wall01");
+		MainLaser laser = Part("MainLaser").AddComponent<MainLaser>();
+		laser.secondcolor = "blue";
+		Frames();
+		Send(finish, "OnTriggerStay", laser);
+		Assert.False(finish.wall01.active || Levels.on[0]);
+		laser.secondcolor = "red";
+		Send(finish, "OnTriggerStay", laser);
+		Assert.True(finish.wall01.active);
+	}
+
+	[Fact]
+	public void EditorFinishFollowsTheSharedNumber()
+	{
+		Application.loadedLevelName = "level_editor";
+		Levels.number_static = 2;
+		Levels finish = Finish("red", 0, 1);
+		GameObject color = Part("color");
+		color.transform.parent = finish.transform;
+		Frames();
+		Assert.Equal(("finish", 2, 3, "red"), (finish.name, finish.number, finish.numbs, Mat(color.transform)));
+	}
 }
