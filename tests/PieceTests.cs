@@ -4,15 +4,6 @@ using Xunit;
 
 public class PieceTests : SceneTest
 {
-	/// <summary>The player with the main camera at the origin, looking along +z.</summary>
-	protected static GameObject Camera()
-	{
-		GameObject cam = Player();
-		cam.tag = "MainCamera";
-		cam.AddComponent<UnityEngine.Camera>();
-		return cam;
-	}
-
 	ColorCrasher Divider(bool first, bool second, float buttonAt = 3)
 	{
 		Camera();

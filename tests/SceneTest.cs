@@ -50,6 +50,15 @@ public abstract class SceneTest
 
 	protected static GameObject Player(float x = 0, float y = 0, float z = 0) { return Part("FPSController", x, y, z); }
 
+	/// <summary>The player with the main camera at the origin, looking along +z.</summary>
+	protected static GameObject Camera()
+	{
+		GameObject cam = Player();
+		cam.tag = "MainCamera";
+		cam.AddComponent<UnityEngine.Camera>();
+		return cam;
+	}
+
 	protected static void Frames(int n = 1, float step = 0.02f)
 	{
 		for (int i = 0; i < n; i++) Engine.Frame(step);
