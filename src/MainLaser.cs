@@ -22,7 +22,7 @@ public class MainLaser : MonoBehaviour {
                 check = false;
                 laser_parts[i].GetComponent<Renderer>().material = Resources.Load(color + "_laser") as Material;
             }
-            for(int i = num; i > 0; i--)
+            for(int i = num - 1; i > 0; i--)
             {
                 check = false;
                 laser_parts[i].GetComponent<Renderer>().material = Resources.Load(secondcolor + "_laser") as Material; 
