@@ -73,7 +73,12 @@ namespace UnityEngine
 			}
 		}
 
-		static float Degrees(double radians) { float d = (float)(radians * 180.0 / Math.PI) % 360f; return d < 0 ? d + 360f : d; }
+		static float Degrees(double radians)
+		{
+			float d = (float)(radians * 180.0 / Math.PI) % 360f;
+			if (d < 0) d += 360f;
+			return d == 0 ? 0f : d;
+		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
