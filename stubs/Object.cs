@@ -84,8 +84,6 @@ namespace UnityEngine
 		public void SetActive(bool value) { activeSelf = value; }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-		internal override bool IsDestroyed { get { return destroyed; } }
-
 		/// <summary>A new component's public strings start as "" and its public arrays empty, as the serializer leaves them.</summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
@@ -155,7 +153,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		internal override bool IsDestroyed { get { return destroyed || gameObject.destroyed; } }
@@ -202,9 +199,8 @@ namespace UnityEngine
 		internal object Call(string methodName, object value = null)
 		{
 			MethodInfo m = GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-				.FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == (value == null ? 0 : 1))
-				?? GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-				.FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == 0);
+				.Where(x => x.Name == methodName && x.GetParameters().Length <= (value == null ? 0 : 1))
+				.OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
 			if (m == null) return null;
 			return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
 		}

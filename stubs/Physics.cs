@@ -38,7 +38,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 		/// <summary>The sum of the forces asked for, for a test to read.</summary>
 		public Vector3 force;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Vector3 position { get { return transform.position; } }
 		public void AddForce(Vector3 f) { force += f; }
 	}
 

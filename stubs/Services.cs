@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Escape, H, R, X, Z, F9, F12 }
+	public enum KeyCode { Space, Escape, H, R, X, Z, F9, F12 }
 
 	public static class Input
 	{
@@ -76,8 +76,8 @@ namespace UnityEngine
 	{
 		public static Object Load(string path)
 		{
-			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			if (path.Length == 0) return null;
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			if (File.Exists(file + ".mat")) return new Material { name = path };
 			if (File.Exists(file + ".png")) return new Texture { name = path };
 			return null;

@@ -89,7 +89,7 @@ public class BallTests : SceneTest
 		prodoor pair = DoorPair("red", true, "blue", false);
 		Sphere ball = Ball("red");
 		Frames();
-		Assert.Equal(new[] { "red", "blue", "green_laser", "green_laser", "green_laser", "Default", "Default", "Default" }, System.Array.ConvertAll(pair.objs, o => Mat(o.transform)));
+		Assert.Equal(new[] { "red", "blue", "green_laser", "green_laser", "green_laser", "Default", "Default", "Default" }, System.Array.ConvertAll(pair.objs, o => Mat(o)));
 		Send(pair.objs[0], "OnTriggerEnter", ball);
 		Assert.Equal(1, prodoor.check);
 		Send(pair.objs[1], "OnTriggerEnter", ball);
@@ -136,7 +136,7 @@ public class BallTests : SceneTest
 		blue.color = "blue";
 		Sphere ball = Ball("yellow");
 		Frames();
-		Assert.Equal(("red", "green_laser", "blue"), (Mat(red), Mat(red.objs[0].transform), Mat(blue)));
+		Assert.Equal(("red", "green_laser", "blue"), (Mat(red), Mat(red.objs[0]), Mat(blue)));
 		Send(red, "OnTriggerEnter", ball);
 		Assert.Equal(0, DoorMain.num);
 		ball.curColor = "red";

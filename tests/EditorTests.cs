@@ -92,13 +92,13 @@ public class EditorTests : SceneTest
 		(Field(0).text, Field(1).text, world.active_objs_field[3].GetComponent<Toggle>().isOn) = ("yellow", "green", true);
 		world.OnClicked(new GameObject("colorant").AddComponent<Button>());
 		world.GetOptions();
-		Assert.Equal(("yellow", "yellow", false, false), (save.colorant.name, Mat(save.colorant.transform), world.active_objs_options[0].active, world.menu.active));
+		Assert.Equal(("yellow", "yellow", false, false), (save.colorant.name, Mat(save.colorant), world.active_objs_options[0].active, world.menu.active));
 		Assert.Equal((false, false, true), (player.GetComponent<FirstPersonController>().enabled, world.cam.GetComponent<MouseLock>().enabled, world.cursor.active));
 		world.OnClicked(new GameObject("wall").AddComponent<Button>());
 		world.GetOptions();
 		world.OnClicked(new GameObject("devider").AddComponent<Button>());
 		world.GetOptions();
-		Assert.Equal(("green_door", true, false), (Mat(save.door.transform), save.devider.GetComponent<ColorCrasher>().first, save.devider.GetComponent<ColorCrasher>().second));
+		Assert.Equal(("green_door", true, false), (Mat(save.door), save.devider.GetComponent<ColorCrasher>().first, save.devider.GetComponent<ColorCrasher>().second));
 		world.menu.SetActive(true);
 		world.OnClicked(new GameObject("cube").AddComponent<Button>());
 		Assert.Equal((false, true), (world.menu.active, player.GetComponent<FirstPersonController>().enabled));

@@ -68,7 +68,7 @@ public class FinishTests : SceneTest
 		Frames();
 		Levels.on[0] = Levels.on[1] = Levels.on[2] = Levels.on[3] = Levels.on[5] = Levels.on[6] = true;
 		Send(special, "OnTriggerEnter", ball);
-		Assert.Equal(("green", false, false), (Mat(glass.transform), special.wall01.active, special.specialActivity));
+		Assert.Equal(("green", false, false), (Mat(glass), special.wall01.active, special.specialActivity));
 		Assert.False(effect.isPlaying);
 		Send(general, "OnTriggerEnter", ball);
 		Assert.True(effect.isPlaying);
@@ -91,9 +91,9 @@ public class FinishTests : SceneTest
 		Frames();
 		timer.StartTimer();
 		Send(finish, "OnTriggerEnter", ball);
-		Assert.Equal((false, true, "green"), (TimeAction.action_time, Levels.on[0], Mat(glass1.transform)));
+		Assert.Equal((false, true, "green"), (TimeAction.action_time, Levels.on[0], Mat(glass1)));
 		Send(finish, "OnTriggerExit", ball);
-		Assert.Equal((true, false, "red"), (TimeAction.action_time, Levels.on[0], Mat(glass1.transform)));
+		Assert.Equal((true, false, "red"), (TimeAction.action_time, Levels.on[0], Mat(glass1)));
 	}
 
 	[Fact]
@@ -136,6 +136,6 @@ public class FinishTests : SceneTest
 		GameObject color = Part("color");
 		color.transform.parent = finish.transform;
 		Frames();
-		Assert.Equal(("finish", 2, 3, "red"), (finish.name, finish.number, finish.numbs, Mat(color.transform)));
+		Assert.Equal(("finish", 2, 3, "red"), (finish.name, finish.number, finish.numbs, Mat(color)));
 	}
 }

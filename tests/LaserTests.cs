@@ -22,7 +22,7 @@ public class LaserTests : SceneTest
 		return parts;
 	}
 
-	static string[] Mats(GameObject[] parts) { return System.Array.ConvertAll(parts, p => Mat(p.transform)); }
+	static string[] Mats(GameObject[] parts) { return System.Array.ConvertAll(parts, p => Mat(p)); }
 
 	[Fact]
 	public void PrimaryBallInTheEmitterColoursTheBeamAndLeavingWhitensIt()
@@ -68,7 +68,7 @@ public class LaserTests : SceneTest
 		GameObject[] a = Beam("A", 4, own), b = Beam("B", 2, other);
 		Send(a[2], "OnTriggerEnter", b[0]);
 		Frames();
-		Assert.Equal((before, after), (Mat(a[1].transform), Mat(a[3].transform)));
+		Assert.Equal((before, after), (Mat(a[1]), Mat(a[3])));
 	}
 
 	[Fact]

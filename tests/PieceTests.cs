@@ -38,7 +38,7 @@ public class PieceTests : SceneTest
 		Assert.True(c.anim.GetComponent<Animation>().IsPlaying("colorcrash"));
 		Assert.Equal("red", ball.curColor);
 		Frames(2);
-		Assert.Equal(("purple", "purple", "orange", "orange"), (c.color01.name, Mat(c.color01.transform), c.color02.name, Mat(c.color02.transform)));
+		Assert.Equal(("purple", "purple", "orange", "orange"), (c.color01.name, Mat(c.color01), c.color02.name, Mat(c.color02)));
 		Assert.Equal(("", "white"), (ball.curColor, Mat(ball)));
 	}
 
@@ -67,7 +67,7 @@ public class PieceTests : SceneTest
 		Frames();
 		Send(c, "OnTriggerEnter", ball);
 		Click(251);
-		Assert.Equal(("purple", "purple", "c2"), (c.color01.name, Mat(c.color01.transform), c.color02.name));
+		Assert.Equal(("purple", "purple", "c2"), (c.color01.name, Mat(c.color01), c.color02.name));
 		Assert.Equal(("", "white"), (ball.curColor, Mat(ball)));
 	}
 

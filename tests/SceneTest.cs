@@ -72,5 +72,5 @@ public abstract class SceneTest
 
 	protected static GameObject Go(Object o) { return o as GameObject ?? ((Component)o).gameObject; }
 
-	protected static string Mat(Component c) { return c.GetComponent<Renderer>().material?.name; }
+	protected static string Mat(Object o) { return Go(o).GetComponent<Renderer>().material?.name; }
 }
