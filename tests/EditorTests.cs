@@ -184,5 +184,7 @@ public class EditorTests : SceneTest
 		Assert.Equal(("sphere", "bar", "spawn", positions[6]), (parts[4].GetComponent<Sphere>().item_type, parts[5].GetComponent<Sphere>().item_type, parts[6].name, player.transform.position));
 		Levels finish = parts[7].GetComponent<Levels>();
 		Assert.Equal(("purple", 0, 1, levels.transform, false), (finish.color, finish.number, finish.numbs, finish.transform.parent, world.menu.active));
+		save.Quit();
+		Assert.True(Application.quitRequested);
 	}
 }
