@@ -94,7 +94,7 @@ public class LaserTests : SceneTest
 		Assert.InRange(laser.transform.position.y, -2.56f, -2.45f);
 	}
 
-	static MainLaser Main(string own, out GameObject[] parts)
+	static MainLaser MainBeam(string own, out GameObject[] parts)
 	{
 		MainLaser m = Part("MainLaser").AddComponent<MainLaser>();
 		m.secondcolor = own;
@@ -108,7 +108,7 @@ public class LaserTests : SceneTest
 	public void BallInTheHolderColoursTheMainLaserAndTakingItOutWhitensIt()
 	{
 		Player();
-		MainLaser main = Main("", out GameObject[] parts);
+		MainLaser main = MainBeam("", out GameObject[] parts);
 		PlaceLaser holder = Part("holder").AddComponent<PlaceLaser>();
 		holder.mainlaser = main.gameObject;
 		Sphere ball = Ball("blue"), purple = Ball("purple");
@@ -127,7 +127,7 @@ public class LaserTests : SceneTest
 	[Fact]
 	public void MeetingMainLasersMixFromTheTouchedSegmentOnAndSeparatingRestoresThem()
 	{
-		MainLaser a = Main("red", out GameObject[] parts), b = Main("blue", out _);
+		MainLaser a = MainBeam("red", out GameObject[] parts), b = MainBeam("blue", out _);
 		Send(a, "OnTriggerEnter", b);
 		Frames();
 		Assert.All(Mats(parts), m => Assert.Equal("purple_laser", m));
@@ -152,7 +152,7 @@ public class LaserTests : SceneTest
 	public void PartnerRulesPickTheMainLasersColour(int level, string partner, string color, bool check)
 	{
 		Application.loadedLevel = level;
-		MainLaser a = Main("red", out _), b = Main(partner, out _);
+		MainLaser a = MainBeam("red", out _), b = MainBeam(partner, out _);
 		Send(a, "OnTriggerEnter", b);
 		Assert.Equal((color, check), (a.color, a.check));
 	}
