@@ -96,15 +96,22 @@ public class FinishTests : SceneTest
 		Assert.Equal((true, false, "red"), (TimeAction.action_time, Levels.on[0], Mat(glass1)));
 	}
 
+	/// <summary>A red finish zone with a wall and a main laser that will stay in it.</summary>
+	Levels LaserZone(int level, out MainLaser laser)
+	{
+		Application.loadedLevel = level;
+		Levels finish = Finish("red");
+		finish.wall01 = Part("wall01");
+		laser = Part("MainLaser").AddComponent<MainLaser>();
+		Frames();
+		return finish;
+	}
+
 	[Fact]
 	public void LaserOfTheZonesColourOpensLevelFourteenUntilItLeaves()
 	{
-		Application.loadedLevel = 14;
-		Levels finish = Finish("red");
-		finish.wall01 = Part("wall01");
-		MainLaser laser = Part("MainLaser").AddComponent<MainLaser>();
+		Levels finish = LaserZone(14, out MainLaser laser);
 		laser.color = "red";
-		Frames();
 		Send(finish, "OnTriggerStay", laser);
 		Assert.Equal((false, true), (finish.wall01.active, Levels.on[0]));
 		Send(finish, "OnTriggerExit", laser);
@@ -114,15 +121,11 @@ public class FinishTests : SceneTest
 	[Fact]
 	public void LevelFifteenWallFollowsTheLasersSecondColour()
 	{
-		Application.loadedLevel = 15;
-		Levels finish = Finish("blue");
-		finish.wall01 = Part("wall01");
-		MainLaser laser = Part("MainLaser").AddComponent<MainLaser>();
-		laser.secondcolor = "blue";
-		Frames();
+		Levels finish = LaserZone(15, out MainLaser laser);
+		laser.secondcolor = "red";
 		Send(finish, "OnTriggerStay", laser);
 		Assert.False(finish.wall01.active || Levels.on[0]);
-		laser.secondcolor = "red";
+		laser.secondcolor = "blue";
 		Send(finish, "OnTriggerStay", laser);
 		Assert.True(finish.wall01.active);
 	}
