@@ -14,16 +14,17 @@ namespace UnityEngine
 		internal static int pendingLevel = -1;
 		internal static AsyncOperation pendingLoad;
 
-		/// <summary>One frame: Awake, Start, Update, FixedUpdate, coroutines, then due Destroys, a level load and the input's "down" states.</summary>
+		/// <summary>One frame: the audio clock, Awake, Start, Update, FixedUpdate (none while time stands still), coroutines, then due Destroys, a level load and the input's "down" states.</summary>
 		public static void Frame(float step = 0.02f)
 		{
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			GameObject[] scene = objects.ToArray();
+			foreach (AudioSource a in scene.SelectMany(g => g.components).OfType<AudioSource>()) a.Advance(Time.deltaTime);
 			Run(scene, "Awake", b => !b.awoken, b => b.awoken = true);
 			Run(scene, "Start", b => b.awoken && !b.started, b => b.started = true);
 			Run(scene, "Update", b => b.started, b => { });
-			Run(scene, "FixedUpdate", b => b.started, b => { });
+			if (Time.deltaTime > 0f) Run(scene, "FixedUpdate", b => b.started, b => { });
 			foreach (var c in coroutines.ToArray())
 				if (!c.owner || !c.routine.MoveNext()) coroutines.Remove(c);
 			foreach (Object o in toDestroy.ToArray())
@@ -79,7 +80,6 @@ namespace UnityEngine
 			RenderSettings.ambientIntensity = 1f;
 			Cursor.visible = true;
 			Cursor.lockState = CursorLockMode.None;
-			Screen.lockCursor = false;
 			UnityStandardAssets.ImageEffects.Blur.iterations = 3f;
 			UnityStandardAssets.ImageEffects.SimulateColorBlindness.type = default;
 		}

@@ -120,7 +120,8 @@ namespace UnityEngine
 	{
 		public const float Infinity = float.PositiveInfinity;
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-		public static float Round(float f) { return (float)Math.Round(f); }
+		// + 0f turns -0 into 0: .NET prints -0 as "-0", the engine's runtime as "0".
+		public static float Round(float f) { return (float)Math.Round(f) + 0f; }
 	}
 
 	public static class Random

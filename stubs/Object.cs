@@ -30,12 +30,13 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && !Alive(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		/// <summary>Takes effect at the end of the frame, or t seconds of game time later.</summary>
+		/// <summary>Takes effect at the end of the frame, or t seconds of game time later; of two calls the earlier time stands.</summary>
 		public static void Destroy(Object obj, float t = 0f)
 		{
 			if (!Alive(obj)) return;
+			if (!Engine.toDestroy.Contains(obj)) Engine.toDestroy.Add(obj);
+			else if (obj.destroyAt <= Time.time + t) return;
 			obj.destroyAt = Time.time + t;
-			Engine.toDestroy.Add(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -111,7 +112,7 @@ namespace UnityEngine
 			foreach (Component c in components)
 				if (c is T t && !c.destroyed) found.Add(t);
 			foreach (Transform child in transform.children)
-				found.AddRange(child.gameObject.GetComponentsInChildren<T>());
+				if (child.gameObject.active) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
 			return found.ToArray();
 		}
 

@@ -87,7 +87,8 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280, height = 720;
-		public static bool lockCursor;
+		/// <summary>The same lock as Cursor.lockState.</summary>
+		public static bool lockCursor { get { return Cursor.lockState == CursorLockMode.Locked; } set { Cursor.lockState = value ? CursorLockMode.Locked : CursorLockMode.None; } }
 	}
 
 	public enum CursorLockMode { None, Locked }

@@ -79,9 +79,9 @@ public class FlowTests : SceneTest
 		Assert.Equal((true, 2.5f), (sound.isPlaying, sound.pitch));
 		Frames(50);
 		Assert.Equal((false, "2", true), (t.wall.active, text.text, sound.isPlaying));
-		Assert.InRange(sound.pitch, 1.4f, 1.6f);
+		Assert.InRange(sound.pitch, 1.2f, 1.3f);
 		Frames(110);
-		Assert.Equal((true, false, false), (t.wall.active, sound.isPlaying, TimeAction.action_time));
+		Assert.Equal((true, false, false, "0"), (t.wall.active, sound.isPlaying, TimeAction.action_time, text.text));
 	}
 
 	[Fact]

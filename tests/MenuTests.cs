@@ -87,22 +87,29 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void EscapeTogglesThePauseInALevelAndHTheHints()
 	{
-		Application.loadedLevel = 3;
+		Application.loadedLevel = 6;
 		Menu m = Menu();
-		(m.cam, m.player, m.cursor, m.can) = (new GameObject("cam"), new GameObject("player"), new GameObject("cursor"), true);
+		(m.cam, m.player, m.cursor, m.can) = (new GameObject("cam"), Player(), new GameObject("cursor"), true);
 		Blur blur = m.cam.AddComponent<Blur>();
 		MouseLock mouseLock = m.cam.AddComponent<MouseLock>();
 		FirstPersonController controller = m.player.AddComponent<FirstPersonController>();
-		blur.enabled = false;
+		Levels zone = Part("zone").AddComponent<Levels>();
+		(zone.color, zone.numbs, zone.wall01, blur.enabled) = ("red", 1, Part("wall01"), false);
+		Sphere ball = Ball("red");
 		Frames();
+		Send(zone, "OnTriggerEnter", ball);
 		m.AudioChange(0.4f);
 		Input.Press(KeyCode.Escape);
 		Frames();
 		Assert.Equal((true, false, false, false, true), (blur.enabled, mouseLock.enabled, controller.enabled, m.cursor.active, m.settings.active));
-		Assert.Equal((0.4f, true, 0f), (PlayerPrefs.GetFloat("1"), Cursor.visible, Time.timeScale));
+		Assert.Equal((0.4f, true, 0f, CursorLockMode.None), (PlayerPrefs.GetFloat("1"), Cursor.visible, Time.timeScale, Cursor.lockState));
+		float x = zone.wall01.transform.position.x;
+		Frames(10);
+		Assert.Equal(x, zone.wall01.transform.position.x);
 		Input.Press(KeyCode.Escape);
-		Frames();
+		Frames(2);
 		Assert.Equal((false, true, true, true, false, 1f), (blur.enabled, mouseLock.enabled, controller.enabled, m.cursor.active, m.settings.active, Time.timeScale));
+		Assert.True(zone.wall01.transform.position.x > x);
 		Input.Press(KeyCode.Escape);
 		Frames();
 		m.SaveSettings();

@@ -115,7 +115,9 @@ public class PieceTests : SceneTest
 		Assert.True(wall && wall.wall.active);
 		wall.gameObject.SendMessage("OnCollisionEnter", new Collision(red.GetComponent<Collider>()));
 		Assert.Equal((RigidbodyConstraints.None, RigidbodyConstraints.FreezeRotation, false), (near.constraints, far.constraints, wall.wall.active));
-		Frames(38);
+		Frames(20);
+		wall.gameObject.SendMessage("OnCollisionEnter", new Collision(red.GetComponent<Collider>()));
+		Frames(18);
 		Assert.True(wall);
 		Frames(3);
 		Assert.True(wall == null);

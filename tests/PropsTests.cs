@@ -127,9 +127,12 @@ public class PropsTests : SceneTest
 		GameObject root = Part("root");
 		root.AddComponent<test>();
 		Part("child").transform.parent = root.transform;
+		GameObject off = Part("off");
+		(off.transform.parent, off.active) = (root.transform, false);
 		MouseLock mouseLock = root.AddComponent<MouseLock>();
 		Frames();
 		Assert.All(root.GetComponentsInChildren<Collider>(), c => Assert.True(c.isTrigger));
+		Assert.False(off.GetComponent<Collider>().isTrigger);
 		Assert.Equal((false, CursorLockMode.Locked), (Cursor.visible, Cursor.lockState));
 		(mouseLock.enabled, Cursor.visible) = (false, true);
 		Frames();
@@ -213,15 +216,15 @@ public class PropsTests : SceneTest
 	public void FirstMusicSurvivesLoadsALaterCopyGoesAndTheClipRestartsNearItsEnd()
 	{
 		AudioSource music = Music();
+		music.Play();
 		Frames();
 		Application.LoadLevel(2);
 		Frames();
 		AudioSource copy = Music();
 		Frames();
 		Assert.Equal((true, false), ((bool)music, (bool)copy));
-		music.time = 198;
-		Frames();
-		Assert.Equal((0f, true), (music.time, music.isPlaying));
+		Frames(200, 1f);
+		Assert.True(music.isPlaying && music.time is > 1 and < 5);
 	}
 
 	[Fact]
@@ -241,6 +244,8 @@ public class PropsTests : SceneTest
 		float low = music.volume;
 		Frames(10);
 		Assert.True(sound.timer < 0 && music.volume > low);
+		Frames(200);
+		Assert.Equal(1f, music.volume);
 	}
 
 	[Fact]
