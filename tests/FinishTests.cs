@@ -3,15 +3,6 @@ using Xunit;
 
 public class FinishTests : SceneTest
 {
-	Levels Finish(string color, int number = 0, int numbs = 1)
-	{
-		Levels l = Part("zone").AddComponent<Levels>();
-		l.color = color;
-		l.number = number;
-		l.numbs = numbs;
-		return l;
-	}
-
 	[Fact]
 	public void MixedBallFiresTheFinishAndRedBallDoesNot()
 	{

@@ -93,8 +93,8 @@ public class MenuTests : SceneTest
 		Blur blur = m.cam.AddComponent<Blur>();
 		MouseLock mouseLock = m.cam.AddComponent<MouseLock>();
 		FirstPersonController controller = m.player.AddComponent<FirstPersonController>();
-		Levels zone = Part("zone").AddComponent<Levels>();
-		(zone.color, zone.numbs, zone.wall01, blur.enabled) = ("red", 1, Part("wall01"), false);
+		Levels zone = Finish("red");
+		(zone.wall01, blur.enabled) = (Part("wall01"), false);
 		Sphere ball = Ball("red");
 		Frames();
 		Send(zone, "OnTriggerEnter", ball);

@@ -48,6 +48,16 @@ public abstract class SceneTest
 		return s;
 	}
 
+	/// <summary>A finish zone that fires once slots 0..numbs-1 of Levels.on are set.</summary>
+	protected static Levels Finish(string color, int number = 0, int numbs = 1)
+	{
+		Levels l = Part("zone").AddComponent<Levels>();
+		l.color = color;
+		l.number = number;
+		l.numbs = numbs;
+		return l;
+	}
+
 	protected static GameObject Player(float x = 0, float y = 0, float z = 0) { return Part("FPSController", x, y, z); }
 
 	/// <summary>The player with the main camera at the origin, looking along +z.</summary>
