@@ -103,7 +103,7 @@ public class ColorCrasher : MonoBehaviour {
 
 	void ColorSaver()
 	{
-		// An empty colorSphere means nothing is in the trigger, so curItem is not touched.
+		// An empty colorSphere means no coloured ball is in the trigger, so curItem is not touched.
 		if(colorSphere != string.Empty)
 		{
 			color01.gameObject.name = colorSphere;
@@ -115,6 +115,7 @@ public class ColorCrasher : MonoBehaviour {
 			curItem.GetComponent<Sphere>().color1 = string.Empty;
 			curItem.GetComponent<Sphere>().color2 = string.Empty;
 			curItem.GetComponent<Sphere>().mainColor = false;
+			colorSphere = string.Empty;
 		}
 	}
 
@@ -123,7 +124,7 @@ public class ColorCrasher : MonoBehaviour {
 		if(colorSphere != string.Empty)
 		{
 			// The sphere is cleared before the split, so its colour survives only in colorSphere
-			// for the checks below.
+			// for the checks below; then colorSphere is cleared too.
 			curItem.GetComponent<Renderer>().material = (Resources.Load("white") as Material);
 			curItem.GetComponent<Sphere>().curColor = string.Empty;
 			curItem.GetComponent<Sphere>().color1 = string.Empty;
@@ -175,6 +176,7 @@ public class ColorCrasher : MonoBehaviour {
 					color01.GetComponent<Renderer>().material = (Resources.Load("red") as Material);
 					color02.GetComponent<Renderer>().material = (Resources.Load("yellow") as Material);
 				}
+				colorSphere = string.Empty;
 		}
 		}
 	}

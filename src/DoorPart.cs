@@ -1,10 +1,12 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class DoorPart : MonoBehaviour {
 
 	public string color;
 	public bool enable;
 	public GameObject[] objs;
+	List<GameObject> counted = new List<GameObject>();
 
 	void Start () {
 		GetComponent<Renderer>().material = (Resources.Load(color) as Material);
@@ -27,6 +29,7 @@ public class DoorPart : MonoBehaviour {
 				if(enable)
 				{
 					DoorMain.num++;
+					counted.Add(col.gameObject);
 				}
 			}
 			if(color != col.gameObject.GetComponent<Sphere>().curColor)
@@ -35,6 +38,7 @@ public class DoorPart : MonoBehaviour {
 				if(DoorMain.num == 1)
 				{
 					DoorMain.num++;
+					counted.Add(col.gameObject);
 				}
             }
 		}
@@ -42,9 +46,9 @@ public class DoorPart : MonoBehaviour {
 
 	void OnTriggerExit (Collider col)
 	{
-		if(col.gameObject.name == "Item")
+		// An exiting Item takes off only what its entry counted.
+		if(col.gameObject.name == "Item" && counted.Remove(col.gameObject))
 		{
-			// Every exiting Item decrements, whether or not its entry counted.
 			DoorMain.num--;
 		}
 	}

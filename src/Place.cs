@@ -30,6 +30,7 @@ public class Place : MonoBehaviour {
                     // transform1 starts the snap in Update; making the body kinematic keeps
                     // physics from pulling the sphere away.
                     transform1 = true;
+                    transform_timer = 0;
                     //Выключаем гравитацию
                     col.gameObject.GetComponent<Rigidbody>().isKinematic = true;
                     col.gameObject.GetComponent<Sphere>().stay = true;
@@ -94,6 +95,7 @@ public class Place : MonoBehaviour {
                 obj.GetComponent<Sphere>().stay = false;
                 obj.GetComponent<Rigidbody>().isKinematic = false;
                 obj.GetComponent<Sphere>().platform = false;
+                obj.transform.parent = null;
                 obj = null;
                 busy = false;
                 transform1 = false;

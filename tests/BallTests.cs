@@ -138,6 +138,7 @@ public class BallTests : SceneTest
 		Frames();
 		Assert.Equal(("red", "green_laser", "blue"), (Mat(red), Mat(red.objs[0]), Mat(blue)));
 		Send(red, "OnTriggerEnter", ball);
+		Send(red, "OnTriggerExit", ball);
 		Assert.Equal(0, DoorMain.num);
 		ball.curColor = "red";
 		Send(red, "OnTriggerEnter", ball);

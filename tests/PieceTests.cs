@@ -40,6 +40,10 @@ public class PieceTests : SceneTest
 		Frames(2);
 		Assert.Equal(("purple", "purple", "orange", "orange"), (c.color01.name, Mat(c.color01), c.color02.name, Mat(c.color02)));
 		Assert.Equal(("", "white"), (ball.curColor, Mat(ball)));
+		c.color01.name = "c1";
+		Frames(330);
+		Click(260);
+		Assert.Equal("c1", c.color01.name);
 	}
 
 	[Fact]
