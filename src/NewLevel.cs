@@ -48,6 +48,8 @@ public class NewLevel : MonoBehaviour {
             GameObject.Find("Menu").GetComponent<Menu>().can = false;
             //Включаем блюр
             blur = true;
+            // The fade-in stops, so it cannot cancel the fade-out's steps.
+            bluroff = false;
 
             //Если добили до уровня - на уровень вверх
             if (PlayerPrefs.GetInt("level") < Application.loadedLevel + 1)

@@ -9,10 +9,9 @@ public class TimeAction : MonoBehaviour {
 	public bool reverse;
 
 	/// <summary>
-	/// Static, so all TimeAction instances share one running flag; stopping or finishing any one of
-	/// them halts the countdown in all of them.
+	/// Each TimeAction runs its own countdown.
 	/// </summary>
-	public static bool action_time;
+	public bool action_time;
 
 	public string[] color;
 

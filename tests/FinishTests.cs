@@ -82,9 +82,9 @@ public class FinishTests : SceneTest
 		Frames();
 		timer.StartTimer();
 		Send(finish, "OnTriggerEnter", ball);
-		Assert.Equal((false, true, "green"), (TimeAction.action_time, Levels.on[0], Mat(glass1)));
+		Assert.Equal((false, true, "green"), (timer.action_time, Levels.on[0], Mat(glass1)));
 		Send(finish, "OnTriggerExit", ball);
-		Assert.Equal((true, false, "red"), (TimeAction.action_time, Levels.on[0], Mat(glass1)));
+		Assert.Equal((true, false, "red"), (timer.action_time, Levels.on[0], Mat(glass1)));
 	}
 
 	/// <summary>A red finish zone with a wall and a main laser that will stay in it.</summary>

@@ -44,6 +44,16 @@ public class FlowTests : SceneTest
 	}
 
 	[Fact]
+	public void PlayerLeavingDuringTheFadeInStillLoadsTheNextLevel()
+	{
+		NewLevel exit = Exit(3, out _, out _);
+		Frames(100);
+		Send(exit, "OnTriggerEnter", Player());
+		Frames(60);
+		Assert.Equal(4, Application.loadedLevel);
+	}
+
+	[Fact]
 	public void LastLevelLoadsTheMenuAtOnceAndKeepsHigherProgress()
 	{
 		NewLevel exit = Exit(15, out _, out _);
@@ -68,9 +78,10 @@ public class FlowTests : SceneTest
 	[Fact]
 	public void BallHoldsTheWallOpenAndLeavingCountsDown()
 	{
-		TimeAction t = Timer(false);
-		Sphere ball = Ball("blue");
+		TimeAction held = Timer(false), t = Timer(false);
+		Sphere ball = Ball("blue"), red = Ball("red");
 		Frames();
+		Send(held, "OnTriggerEnter", red);
 		AudioSource sound = t.GetComponent<AudioSource>();
 		TextMesh text = t.text.GetComponent<TextMesh>();
 		Send(t, "OnTriggerEnter", ball);
@@ -81,7 +92,8 @@ public class FlowTests : SceneTest
 		Assert.Equal((false, "2", true), (t.wall.active, text.text, sound.isPlaying));
 		Assert.InRange(sound.pitch, 1.2f, 1.3f);
 		Frames(110);
-		Assert.Equal((true, false, false, "0"), (t.wall.active, sound.isPlaying, TimeAction.action_time, text.text));
+		Assert.Equal((true, false, false, "0"), (t.wall.active, sound.isPlaying, t.action_time, text.text));
+		Assert.False(held.wall.active);
 	}
 
 	[Fact]
