@@ -73,6 +73,11 @@ public class MainSave : MonoBehaviour {
 		// Files live in a relative Save folder with the extension .ctone, for example
 		// "Save/level1.ctone".
 		filename = "Save/"+nameload+".ctone";
+		// A name with no file clears nothing and loads nothing.
+		if(!File.Exists(filename)) {
+			deleteALL = false;
+			loading = false;
+		}
 	}
 
 	public void Quit() {
@@ -99,9 +104,6 @@ public class MainSave : MonoBehaviour {
 					print(position.Count);
 					StreamWriter writer = new StreamWriter(filename);
 					for(int i = 0; i < identify.Count; i++) {
-						// Each written line sets deleteALL, which blocks further saves after a
-						// non-empty save.
-						deleteALL = true;
 						// Line format: id/position/rotation/colour, with '/' as the separator; no
 						// field may contain '/'.
 						writer.WriteLine(identify[i] + "/" + position[i] + "/" + rotation[i] + "/" + color[i]);

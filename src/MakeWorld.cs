@@ -171,10 +171,10 @@ public class MakeWorld : MonoBehaviour {
 				if(obj_str == "wall") {
 					// The rotation text is split on space, comma, period or colon, so a decimal
 					// point also splits a number; it needs three whole-number parts, such as "0 90
-					// 0".
+					// 0" or "0, 90, 0".
 					char[] ch = {' ',',','.',':'};
 					string text = active_objs_field[2].GetComponent<InputField>().text;
-					string[] cor = text.Split(ch);
+					string[] cor = text.Split(ch, System.StringSplitOptions.RemoveEmptyEntries);
 
 					timer = -0.2f;
 					Vector3 pos_col = hit.collider.transform.position;
@@ -218,7 +218,7 @@ public class MakeWorld : MonoBehaviour {
 				else if(obj_str == "devider") {
 					char[] ch = {' ',',','.',':'};
 					string text = active_objs_field[5].GetComponent<InputField>().text;
-					string[] cor = text.Split(ch);
+					string[] cor = text.Split(ch, System.StringSplitOptions.RemoveEmptyEntries);
 
 					timer = -0.2f;
 					Vector3 pos_col = hit.collider.transform.position;

@@ -60,6 +60,10 @@ public class SaveObject : MonoBehaviour {
 
 		// saved allows one entry per object per save, and the four lists grow together, so index i
 		// in each describes the same object.
+		if(!MainSave.saving)
+		{
+			saved = false;
+		}
 		if(MainSave.saving == true && !saved && !load)
 		{
 			saved = true;

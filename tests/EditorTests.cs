@@ -142,9 +142,13 @@ public class EditorTests : SceneTest
 		PlaceAt(0, "colorant");
 		PlaceAt(2, "finish");
 		GameObject.Find("SaveInput").GetComponent<InputField>().text = "editor_save";
-		save.Save();
-		Frames(80);
+		for (int i = 0; i < 2; i++) { save.Save(); Frames(80); }
 		Assert.Equal(new[] { "1/0,-2,0/0,0,0/red", "6/2," + (-3f + 0.45f + 1f) + ",0/0,0,0/blue,0,1" }, File.ReadAllLines("Save/editor_save.ctone"));
+		GameObject.Find("LoadInput").GetComponent<InputField>().text = "editor_missing";
+		save.Load();
+		Frames(20);
+		Assert.Equal(2, Placed().Length);
+		GameObject.Find("LoadInput").GetComponent<InputField>().text = "editor_save";
 		save.Load();
 		save.Save();
 		Assert.False(MainSave.saving);
@@ -154,7 +158,7 @@ public class EditorTests : SceneTest
 	public void LoadRebuildsEverySavedPartAndTheLoaderMovesThePlayerToTheSpawn()
 	{
 		Editor();
-		(Field(0).text, Field(1).text, Field(2).text, Field(5).text, Field(7).text) = ("yellow", "green", "0 90 0", "0 0 0", "purple");
+		(Field(0).text, Field(1).text, Field(2).text, Field(5).text, Field(7).text) = ("yellow", "green", "0, 90, 0", "0, 0, 0", "purple");
 		world.active_objs_field[3].GetComponent<Toggle>().isOn = true;
 		PlaceAt(0, "cube");
 		PlaceAt(2, "colorant");
@@ -170,7 +174,6 @@ public class EditorTests : SceneTest
 		GameObject.Find("SaveInput").GetComponent<InputField>().text = GameObject.Find("LoadInput").GetComponent<InputField>().text = "editor_round";
 		save.Save();
 		Frames(80);
-		Assert.Empty(Placed());
 		(Application.loadedLevelName, player.transform.position) = ("level_loader", Vector3.zero);
 		world.menu.SetActive(true);
 		save.Load();
