@@ -8,22 +8,20 @@ public class DoorMain : MonoBehaviour {
 	public static string color;
 	public static GameObject curSphere;
 
-	public void ColorFunction(int lol)
+	public void ColorFunction(int mode)
 	{
 		// 1 strips the sphere to the uncoloured "Wall" material; 2 paints it with the shared
-		// static colour. The assignments to lol only change the local copy.
-		if(lol == 1)
+		// static colour.
+		if(mode == 1)
 		{
-			lol = 0;
 			curSphere.GetComponent<Renderer>().material = (Resources.Load("Wall") as Material);
 			curSphere.GetComponent<Sphere>().curColor = string.Empty;
 			curSphere.GetComponent<Sphere>().color1 = string.Empty;
 			curSphere.GetComponent<Sphere>().color2 = string.Empty;
 			curSphere.GetComponent<Sphere>().mainColor = false;
 		}
-		else if (lol == 2)
+		else if (mode == 2)
 		{
-			lol = 0;
 			curSphere.GetComponent<Renderer>().material = (Resources.Load(color) as Material);
 			curSphere.GetComponent<Sphere>().curColor = color;
 			curSphere.GetComponent<Sphere>().color1 = color;

@@ -182,9 +182,9 @@ public class MakeWorld : MonoBehaviour {
 					// normal, for example 2 units for a full block.
 					Vector3 pos   = new Vector3 (pos_col.x, hit.collider.transform.position.y, hit.collider.transform.position.z);
 					pos += hit.normal*2;
-					GameObject sphere = Instantiate(active_objs[10],pos,Quaternion.Euler(float.Parse(cor[0]),float.Parse(cor[1]),float.Parse(cor[2]))) as GameObject;
-					sphere.GetComponent<SaveObject>().load = false;
-					sphere.gameObject.name = string.Empty + active_objs_field[1].GetComponent<InputField>().text;
+					GameObject wall = Instantiate(active_objs[10],pos,Quaternion.Euler(float.Parse(cor[0]),float.Parse(cor[1]),float.Parse(cor[2]))) as GameObject;
+					wall.GetComponent<SaveObject>().load = false;
+					wall.gameObject.name = string.Empty + active_objs_field[1].GetComponent<InputField>().text;
 				}
 				else if(obj_str == "item") {
 					timer = -0.2f;
@@ -211,9 +211,9 @@ public class MakeWorld : MonoBehaviour {
 					Vector3 pos_col = hit.collider.transform.position;
 					Vector3 pos   = new Vector3 (pos_col.x, hit.collider.transform.position.y, hit.collider.transform.position.z);
 					pos += hit.normal*1;
-					GameObject sphere = Instantiate(active_objs[0],pos,active_objs[0].transform.rotation) as GameObject;
-					sphere.gameObject.name = active_objs_field[0].GetComponent<InputField>().text + string.Empty;
-					sphere.GetComponent<SaveObject>().load = false;
+					GameObject colorant = Instantiate(active_objs[0],pos,active_objs[0].transform.rotation) as GameObject;
+					colorant.gameObject.name = active_objs_field[0].GetComponent<InputField>().text + string.Empty;
+					colorant.GetComponent<SaveObject>().load = false;
 				}
 				else if(obj_str == "devider") {
 					char[] ch = {' ',',','.',':'};
