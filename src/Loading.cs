@@ -6,12 +6,12 @@ public class Loading : MonoBehaviour {
     //Переменные
     public static int loadingLevel;
     public GameObject plane;
-    public UnityEngine.Texture screen;
+    public Texture screen;
 
     // Use this for initialization
     void Start()
     {
-        screen = Resources.Load("screen") as UnityEngine.Texture;
+        screen = Resources.Load("screen") as Texture;
         plane.GetComponent<Renderer>().material.mainTexture = screen;
         StartCoroutine("LaunchLevel");
     }

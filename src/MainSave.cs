@@ -118,7 +118,7 @@ public class MainSave : MonoBehaviour {
 				}
 		}
 
-		if(loading && deleteALL && loading) {
+		if(loading && deleteALL) {
 			timer+= Time.deltaTime;
 			// The 0.3 s delay gives the deletion triggered by deleteALL time to finish before new
 			// objects are read in.
@@ -163,8 +163,7 @@ public class MainSave : MonoBehaviour {
 					// Position and rotation are comma-separated x,y,z; rotation is Euler degrees.
 					// Parsing depends on the current culture's decimal mark.
 					Vector3 pos_vec = new Vector3(float.Parse(pos_str[0]),float.Parse(pos_str[1]),float.Parse(pos_str[2]));
-					Quaternion rot_quat = new Quaternion();
-					rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
+					Quaternion rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
 					GameObject cu = Instantiate(cube,pos_vec,rot_quat) as GameObject;
 					cu.transform.parent = objects.transform;
 					// Load is set false on each created object, which SaveObject appears to read,
@@ -177,8 +176,7 @@ public class MainSave : MonoBehaviour {
 					string[] pos_str = position[i].Split(ch);
 					string[] rot_str = rotation[i].Split(ch);
 					Vector3 pos_vec = new Vector3(float.Parse(pos_str[0]),float.Parse(pos_str[1]),float.Parse(pos_str[2]));
-					Quaternion rot_quat = new Quaternion();
-					rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
+					Quaternion rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
 					GameObject col = Instantiate(colorant,pos_vec,rot_quat) as GameObject;
 					// The colour is set before Start runs, so Colorant renames the object and
 					// picks its material from it.
@@ -191,8 +189,7 @@ public class MainSave : MonoBehaviour {
 					string[] pos_str = position[i].Split(ch);
 					string[] rot_str = rotation[i].Split(ch);
 					Vector3 pos_vec = new Vector3(float.Parse(pos_str[0]),float.Parse(pos_str[1]),float.Parse(pos_str[2]));
-					Quaternion rot_quat = new Quaternion();
-					rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
+					Quaternion rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
 					GameObject doo = Instantiate(door,pos_vec,rot_quat) as GameObject;
 					doo.GetComponent<Door>().color = color[i];
 					doo.transform.parent = objects.transform;
@@ -203,8 +200,7 @@ public class MainSave : MonoBehaviour {
 					string[] pos_str = position[i].Split(ch);
 					string[] rot_str = rotation[i].Split(ch);
 					Vector3 pos_vec = new Vector3(float.Parse(pos_str[0]),float.Parse(pos_str[1]),float.Parse(pos_str[2]));
-					Quaternion rot_quat = new Quaternion();
-					rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
+					Quaternion rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
 
 					GameObject de = Instantiate(devider,pos_vec,rot_quat) as GameObject;
 					de.transform.parent = objects.transform;
@@ -231,8 +227,7 @@ public class MainSave : MonoBehaviour {
 					string[] pos_str = position[i].Split(ch);
 					string[] rot_str = rotation[i].Split(ch);
 					Vector3 pos_vec = new Vector3(float.Parse(pos_str[0]),float.Parse(pos_str[1]),float.Parse(pos_str[2]));
-					Quaternion rot_quat = new Quaternion();
-					rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
+					Quaternion rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
 					// The colour field picks the prefab; an item with any other value creates
 					// nothing.
 					if(color[i] == "sphere") {
@@ -266,8 +261,7 @@ public class MainSave : MonoBehaviour {
 					// The finish colour field is "colour,number,numbs", split on commas into three
 					// parts.
 					string[] col = color[i].Split(ch);
-					Quaternion rot_quat = new Quaternion();
-					rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
+					Quaternion rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
 					Vector3 pos_vec = new Vector3(float.Parse(pos_str[0]),float.Parse(pos_str[1]),float.Parse(pos_str[2]));
 					GameObject c = Instantiate(finish,pos_vec,rot_quat) as GameObject;
 					print(color[i]);

@@ -94,7 +94,7 @@ public class Menu : MonoBehaviour {
         //Если надо записывать speedrun
         if (PlayerPrefs.GetInt("speedrun") == 1)
         {
-            speedrun_timer = (float)0;
+            speedrun_timer = 0f;
             speedrun_obj = GameObject.Find("speedrun_obj");
         }
 
