@@ -166,8 +166,8 @@ public class MainSave : MonoBehaviour {
 					Quaternion rot_quat = Quaternion.Euler(float.Parse(rot_str[0]),float.Parse(rot_str[1]),float.Parse(rot_str[2]));
 					GameObject cu = Instantiate(cube,pos_vec,rot_quat) as GameObject;
 					cu.transform.parent = objects.transform;
-					// Load is set false on each created object, which SaveObject appears to read,
-					// and new objects are parented under objects.
+					// With load false, SaveObject saves and deletes the created object; new objects
+					// are parented under objects.
 					cu.GetComponent<SaveObject>().load = false;
 				}
 				if(identify[i] == string.Empty + 1) {
